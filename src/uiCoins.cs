@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class uiCoins : MonoBehaviour {
+	
+	public Text tm;
+	public gameMasterController GMC;
+	
+	public virtual void Start()
+	{
+		GMC = (gameMasterController)Camera.main.GetComponent(typeof(gameMasterController));
+	}
+	
+	public virtual void Update () { 
+		// Rewritten every frame so it always matches GMC.playerCoins.
+		this.tm.text = "" + GMC.playerCoins;
+	}
+}
