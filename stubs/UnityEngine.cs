@@ -85,7 +85,7 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
-		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+		public string tag => gameObject.tag;
 
 		public override string ToString() => gameObject.name;
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
@@ -315,7 +315,6 @@ namespace UnityEngine
 		public float speed = 1;
 		public void SetBool(string name, bool value) => values[name] = value;
 		public void SetInteger(string name, int value) => values[name] = value;
-		public bool GetBool(string name) => values.TryGetValue(name, out var v) && (bool)v;
 		public int GetInteger(string name) => values.TryGetValue(name, out var v) ? (int)v : 0;
 	}
 

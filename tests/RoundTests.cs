@@ -148,4 +148,27 @@ public class RoundTests
 		Host.Do("press lose", "tap 0 0", "wait 0.5");
 		Assert.False(Levels.batter.swingReady);
 	}
+
+	[Fact]
+	public void ALostBallIsBowledAgainFromTheHand()
+	{
+		Play();
+		while (Host.Count("game over") == 0)
+			Engine.Frame();
+		Engine.Frame();
+		Assert.False(Levels.ball.GetComponent<ballBehaviour>().ballLost);
+		Assert.Equal(Levels.handAt, Levels.ball.transform.position);
+		Assert.Equal(-20 * 0.02f / 0.025f, Ball.velocity.x, 3);
+	}
+
+	[Fact]
+	public void TheShadowStaysOnTheGround()
+	{
+		Play();
+		Host.Do("wait 0.8");
+		var shadow = Levels.ball.transform.GetChild(0).position;
+		Assert.True(Levels.ball.transform.position.y > 0.5f);
+		Assert.Equal(0, shadow.y);
+		Assert.Equal(Levels.ball.transform.position.x, shadow.x);
+	}
 }
