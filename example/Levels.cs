@@ -95,8 +95,9 @@ public static class Levels
 		var buy = Make("buy character", 8, 20);
 
 		// Started before the controller too, so that its first showMenu finds them set up.
-		Button("play", "menu", playAt.x, playAt.y).gameObject.AddComponent<buttonPlay>();
-		Box(Find("play"), 4, 2, true);
+		var play = Button("play", "menu", playAt.x, playAt.y).gameObject;
+		play.AddComponent<buttonPlay>();
+		Box(play, 4, 2, true);
 		Button("customise", "menu", -6, 20);
 		Button("social", "menu", 6, 20);
 		Button("leaderboard", "social", -4, 25).gameObject.AddComponent<buttonLeaderboard>();

@@ -33,11 +33,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Takes the object out of the level and keeps it as an asset to Instantiate, as a prefab.</summary>
-		public static GameObject Prefab(GameObject o)
-		{
-			objects.Remove(o);
-			return o;
-		}
+		public static void Prefab(GameObject o) => objects.Remove(o);
 
 		/// <summary>Sets the mouse for the next frame; a press or a release counts in that frame only.</summary>
 		public static void Mouse(float x, float y, bool press = false, bool release = false)
@@ -76,7 +72,8 @@ namespace UnityEngine
 			if (pendingLevel != null)
 			{
 				SceneManager.Load(pendingLevel);
-				Behaviours().ForEach(b => Send(b, "OnLevelWasLoaded", SceneManager.levels.Keys.ToList().IndexOf(SceneManager.level)));
+				int index = SceneManager.levels.Keys.ToList().IndexOf(SceneManager.level);
+				Behaviours().ForEach(b => Send(b, "OnLevelWasLoaded", index));
 			}
 		}
 
