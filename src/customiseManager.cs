@@ -82,8 +82,12 @@ public GameObject winFX;
 	if(hold==eh)
 	{
 		ray = Physics2D.Raycast((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
+		// A ray that misses every collider has no point; the last x stands until the finger is back on one.
+		if(ray.transform != null)
+		{
 		holdNewX = ray.point.x; 
 		thisFrameX = ray.point.x; 
+		}
 		// World-x movement since the last frame; it is added to the bar position below.
 		dragSpeed = thisFrameX - lastFrameX;
 	}
@@ -119,8 +123,8 @@ public GameObject winFX;
 		bar.transform.position = new Vector3(bar.transform.position.x + dragSpeed, bar.transform.position.y, bar.transform.position.z);
 
 
-	// When not holding, this reuses the last ray from the drag.
-	lastFrameX = ray.point.x; 
+	// When not holding, this keeps the last x from the drag.
+	lastFrameX = thisFrameX; 
 
 
 

@@ -28,8 +28,13 @@ public class CustomiseTests
 
 		Host.Do("down 0 40", "move -1 40", "move -2 40", "move -3 40");
 		Assert.Equal(-21, Manager.bar.transform.position.x, 0.05);
+		// Held off the strip, where the ray finds no collider, the bar stays; back on it, it follows again.
+		Host.Do("move -3 44", "move -3 45");
+		Assert.Equal(-21, Manager.bar.transform.position.x, 0.05);
+		Host.Do("move -4 40");
+		Assert.Equal(-22, Manager.bar.transform.position.x, 0.05);
 		Host.Do("up", "wait 0.1");
-		Assert.True(Manager.bar.transform.position.x < -22);
+		Assert.True(Manager.bar.transform.position.x < -23);
 		Host.Do("wait 3");
 		Assert.Equal(0, Manager.optionClosest.transform.position.x, 0.05);
 		Assert.Equal(0, Manager.selectIcon.transform.position.x, 0.05);
